@@ -1,0 +1,6 @@
+/// <summary>
+/// A team of the cup, known by its name.
+/// </summary>
+public class Team {
+	public string nameTeam;
+}
