@@ -101,7 +101,7 @@ public class ManageCup : MonoBehaviour {
 			PlayerPrefsX.SetStringArray("TeamsCuartosFinal", teamsCuartos);
 		}
 		string teamInCup = PlayerPrefs.GetString ("CupTeam");
-		SetLabelAndShield ();
+		FindShieldsAndLabels ();
 		SetShieldsAndLabels (teamInCup);
 		PlayerPrefs.SetString ("ExistCup", "Yes");
 		PlayerPrefs.SetString ("Local", PlayerPrefs.GetString ("CupTeam"));
@@ -209,7 +209,7 @@ public class ManageCup : MonoBehaviour {
 	/// Must run before SetShieldsAndLabels, which uses these references. GameObject.Find cannot see
 	/// inactive objects, so the scene objects must start active.
 	/// </summary>
-	void SetLabelAndShield()
+	void FindShieldsAndLabels()
 	{
 		for(int i = 1; i <= 8; i++){
 			cuartosFinal[i - 1] = GameObject.Find("CuartosFinalShield_" + i).GetComponent<UISprite>();
